@@ -1,0 +1,13 @@
+namespace UnityEditor.XCodeEditor.AdsLib
+{
+    /// <summary>
+    /// The class name must equal the entry's isa value, since PBXDictionary&lt;T&gt; matches by
+    /// type name.
+    /// </summary>
+    public class PBXShellScriptBuildPhase : PBXBuildPhase
+    {
+        public PBXShellScriptBuildPhase( string guid, PBXDictionary dictionary ) : base( guid, dictionary )
+        {
+        }
+    }
+}
