@@ -20,6 +20,7 @@ public abstract class AbstractMovement : MonoBehaviour
             // Reset before disabling so a reused object starts its lifetime from zero.
             timeCounter = 0;
             gameObject.SetActive(false);
+            return;
         }
 
         timeCounter += Time.deltaTime;

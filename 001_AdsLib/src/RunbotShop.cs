@@ -1,6 +1,5 @@
 using UnityEngine;
 using Prime31;
-using ColorMinigame;
 
 /// <summary>
 /// Handles completed store purchases by recording, logging and granting the bought item, then

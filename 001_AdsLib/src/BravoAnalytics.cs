@@ -3,10 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-public class BravoAnalyticsForFuse : MonoBehaviour 
+public class BravoAnalytics : MonoBehaviour 
 {
 
-	private static BravoAnalyticsForFuse instance;
+	private static BravoAnalytics instance;
 	[HideInInspector]
 	private bool sesionStarted = false;
 
@@ -21,10 +21,10 @@ public class BravoAnalyticsForFuse : MonoBehaviour
 	/// Lazily instantiates the prefab from Resources and keeps it across scene loads. Awake also
 	/// sets instance, so a copy placed in a scene takes over.
 	/// </summary>
-	public static BravoAnalyticsForFuse Instance {
+	public static BravoAnalytics Instance {
 		get{
 			if (instance == null) { 
-				instance = (Instantiate(Resources.Load("BravoAnalyticsForFuse")) as GameObject).GetComponent<BravoAnalyticsForFuse> ();
+				instance = (Instantiate(Resources.Load("BravoAnalyticsForFuse")) as GameObject).GetComponent<BravoAnalytics> ();
 				UnityEngine.Object.DontDestroyOnLoad (instance.gameObject);
 			} if (instance == null) {
 				Debug.LogError("You must create a Prefab with BravoAnalyitics script attached in Resources directory");
@@ -50,12 +50,15 @@ public class BravoAnalyticsForFuse : MonoBehaviour
 		instance = null;
 	}
 
-	public void LogEvent(string _eventName)
+	/// <summary>
+	/// _timed is passed by the callers for services that time events; Fuse has no use for it.
+	/// </summary>
+	public void LogEvent(string _eventName, bool _timed = false)
 	{
 		FuseAPI.RegisterEvent(_eventName);
 	}
 
-	public void LogEventWithParameters(string _eventName, Dictionary<string, string> _parameters)
+	public void LogEventWithParameters(string _eventName, Dictionary<string, string> _parameters, bool _timed = false)
 	{
 		FuseAPI.RegisterEvent(_eventName, new Hashtable(_parameters));
 	}
@@ -91,6 +94,14 @@ public class BravoAnalyticsForFuse : MonoBehaviour
 			Debug.Log ("Fuse Event: "+_eventName + " " + dumpp);
 			FuseAPI.RegisterEvent(_eventName, parameters);
 		}	
+	}
+
+	/// <summary>
+	/// Design event for GameAnalytics, with an optional value.
+	/// </summary>
+	public void LogGAEvent(string _eventName, float? _value = null)
+	{
+		GameAnalytics.NewDesignEvent(_eventName, _value);
 	}
 
 	public void LogPlayerLevelUpEvent(int _levelAchieved)
