@@ -156,8 +156,8 @@ public class GameOverScene
 			specialSkinsCanBeUnlockedPerRange = 1,
 			levelsRangeForArmorReward = 5
 		};
-		RewardType[] design = { RewardType.NONE, RewardType.SKIN, RewardType.MATERIAL, RewardType.MONEY, RewardType.ARMOR,
-			RewardType.SKIN, RewardType.NONE, RewardType.MATERIAL, RewardType.SPECIAL_SKIN, RewardType.ARMOR };
+		RewardType[] design = { RewardType.NONE, RewardType.SKIN, RewardType.MATERIAL, RewardType.MONEY, RewardType.NONE,
+			RewardType.SKIN, RewardType.NONE, RewardType.MATERIAL, RewardType.SPECIAL_SKIN, RewardType.NONE };
 		PowType[][] powerUps = {
 			new[] { PowType.JETPACK }, new[] { PowType.MAGNETIC, PowType.STRENGTH }, new[] { PowType.SPEED }, new[] { PowType.JETPACK }, new PowType[0],
 			new[] { PowType.COIN_MULTIPLIER }, new[] { PowType.STRENGTH }, new[] { PowType.DISTANCE_MULTIPLIER }, new[] { PowType.MAGNETIC }, new PowType[0] };
