@@ -137,7 +137,7 @@ public class ResultsTests
 	public void ScreenSharesReplaysPostsScoresOnLoginAndLightsBoughtMultipliers()
 	{
 		GameOverScene scene = Returning();
-		scene.gameMode.GameOver(0, 0, 50);
+		scene.gameMode.GameOver(10, 0, 50);
 		Play.Tap(scene.results.everyPlayButton);
 		Assert.Equal(1, Everyplay.SharedInstance.lastRecordingPlays);
 		Everyplay.SharedInstance.UploadDidComplete(7);
@@ -153,6 +153,8 @@ public class ResultsTests
 		Play.Seconds(0.1f);
 		Assert.True(scene.results.batteriesMultiplier.icon.activeSelf);
 		Assert.False(scene.results.xpMultiplier.icon.activeSelf);
+		PlayToEnd(scene);
+		Assert.Equal(1020, scene.blackboard.saveData.batteryCells);
 	}
 
 	[Fact]

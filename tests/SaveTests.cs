@@ -26,9 +26,13 @@ public class SaveTests
 	}
 
 	[Fact]
-	public void RanksFollowTheLevelTable()
+	public void RanksFollowTheLevelTableAndDistanceGivesExperience()
 	{
-		ExperienceModule module = Play.Scene().blackboard.experienceModule;
+		Blackboard blackboard = Play.Scene().blackboard;
+		Assert.Equal(120.5f, RunbotSaveGame.GetExperienceBasedOnGamePoints(120.5f));
+		blackboard.saveData.doubleXpPurchased = true;
+		Assert.Equal(241, RunbotSaveGame.GetExperienceBasedOnGamePoints(120.5f));
+		ExperienceModule module = blackboard.experienceModule;
 		module.levelsGraph = ScriptableObject.CreateInstance<Graph>();
 		foreach (float experience in new float[] { 0, 100, 250, 450 })
 			module.levelsGraph.levels.Add(new Graph.Level { metersForLevel = experience });
