@@ -62,17 +62,8 @@ namespace Prime31
 
 			private void Update()
 			{
-				Action action = pending;
-				pending = null;
-				try
-				{
-					if (action != null)
-						action();
-				}
-				finally
-				{
-					UnityEngine.Object.Destroy(gameObject);
-				}
+				Destroy(gameObject);
+				pending();
 			}
 		}
 	}

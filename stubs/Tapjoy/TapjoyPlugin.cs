@@ -95,17 +95,8 @@ public class TapjoyPlugin
 
 		private void Update()
 		{
-			Action action = pending;
-			pending = null;
-			try
-			{
-				if (action != null)
-					action();
-			}
-			finally
-			{
-				UnityEngine.Object.Destroy(gameObject);
-			}
+			Destroy(gameObject);
+			pending();
 		}
 	}
 }
