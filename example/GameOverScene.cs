@@ -159,8 +159,8 @@ public class GameOverScene
 		RewardType[] design = { RewardType.NONE, RewardType.SKIN, RewardType.MATERIAL, RewardType.MONEY, RewardType.NONE,
 			RewardType.SKIN, RewardType.NONE, RewardType.MATERIAL, RewardType.SPECIAL_SKIN, RewardType.NONE };
 		PowType[][] powerUps = {
-			new[] { PowType.JETPACK }, new[] { PowType.MAGNETIC, PowType.STRENGTH }, new[] { PowType.SPEED }, new[] { PowType.JETPACK }, new PowType[0],
-			new[] { PowType.COIN_MULTIPLIER }, new[] { PowType.STRENGTH }, new[] { PowType.DISTANCE_MULTIPLIER }, new[] { PowType.MAGNETIC }, new PowType[0] };
+			new[] { PowType.JETPACK }, new[] { PowType.MAGNETIC, PowType.STRENGTH }, new[] { PowType.SPEED }, new[] { PowType.JETPACK }, new[] { PowType.SPEED },
+			new[] { PowType.COIN_MULTIPLIER }, new[] { PowType.STRENGTH }, new[] { PowType.DISTANCE_MULTIPLIER }, new[] { PowType.MAGNETIC }, new[] { PowType.JETPACK } };
 		for (int i = 0; i < design.Length; i++)
 			box.deterministicRewards.Add(new RewardData { type = design[i], powReward = new List<PowType>(powerUps[i]).ConvertAll(p => new PowReward(p)) });
 		box.robotCustomize = Child(boxObject.transform, "Robot").transform;

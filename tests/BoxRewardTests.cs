@@ -107,6 +107,23 @@ public class BoxRewardTests
 		Assert.Equal(8, save.powerUpJetpack.currentValue);
 		Assert.Equal(5, save.powerUpMagnetic.currentValue);
 		Assert.Equal(50, save.batteryCells);
+		Play.Tap(scene.levelUp.closeButton);
+
+		save.playerExperience = 450;
+		Assert.Equal(RewardType.MONEY, Open(scene));
+		scene.box.GiveReward();
+		scene.box.SetPopUpInfo(scene.box.rewardGift, false);
+		Assert.Equal(250, save.batteryCells);
+		Play.Tap(scene.levelUp.closeButton);
+
+		save.playerExperience = 700;
+		Assert.Equal(RewardType.ARMOR, Open(scene));
+		scene.box.GiveReward();
+		Play.Tap(scene.levelUp.closeButton);
+		save.playerExperience = 1400;
+		Open(scene);
+		scene.box.GiveReward();
+		Assert.Equal(2, save.powerUpCoins.currentValue);
 	}
 
 	[Fact]

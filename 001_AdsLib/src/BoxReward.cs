@@ -268,7 +268,7 @@ public class BoxReward : MonoBehaviour
 
         // Coins scale with the next level: at level 4 with a base of 50, the payout is 5 * 50 =
         // 250.
-        if (rewardType.type == RewardType.NONE)
+        if (rewardType.type == RewardType.NONE || rewardType.type == RewardType.MONEY)
         {
             moneyReward.moneyQuantity = moneyReward.AdaptMoneyRewardForLevel(_playerLevel + 1);
             Blackboard.Instance.saveData.SetBankData(RunbotSaveGame.COIN_TYPES.Soft, moneyReward.moneyQuantity);
