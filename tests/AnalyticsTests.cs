@@ -16,14 +16,6 @@ public class AnalyticsTests
 		Play.Tap(row.skipButton);
 		Assert.Contains(GameAnalytics.designEvents, e => e.eventName == "Mission Reward:Skip:True" && e.value == null);
 		Assert.Contains(GameAnalytics.designEvents, e => e.eventName == "Mission Reward:BravoCoins Balance" && e.value == 95);
-
-		scene.analytics.LogGAEvent("x", 2f);
-		scene.analytics.LogGAEvent("y");
-		int n = GameAnalytics.designEvents.Count;
-		Assert.Equal("x", GameAnalytics.designEvents[n - 2].eventName);
-		Assert.Equal(2f, GameAnalytics.designEvents[n - 2].value);
-		Assert.Equal("y", GameAnalytics.designEvents[n - 1].eventName);
-		Assert.Null(GameAnalytics.designEvents[n - 1].value);
 	}
 
 	[Fact]

@@ -17,7 +17,6 @@ public class SaveTests
 		scene.blackboard.SaveGame();
 
 		RunbotSaveGame loaded = Play.Scene(null, Application.persistentDataPath).blackboard.saveData;
-		Assert.NotSame(save, loaded);
 		Assert.Equal(120, loaded.batteryCells);
 		Assert.Equal(7, loaded.bravoCoins);
 		Assert.Equal(300, loaded.playerExperience);

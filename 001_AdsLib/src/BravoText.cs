@@ -7,10 +7,6 @@ public class BravoText : UIControl
 {
 	public string text = "";
 	public Color color = Color.white;
-	/// <summary>
-	/// Longest text shown at full size; longer texts are scaled down to fit. 0 means no limit.
-	/// </summary>
-	public int maxCharacters;
 
 	public void SetText(object _value)
 	{
@@ -39,9 +35,6 @@ public class BravoText : UIControl
 
 	public void UpdateScale()
 	{
-		float scale = 1;
-		if (maxCharacters > 0 && text.Length > maxCharacters)
-			scale = (float)maxCharacters / text.Length;
-		transform.localScale = new Vector3(scale, scale, 1);
+		transform.localScale = Vector3.one;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Everyplay gameplay-recording service: keeps the recording state and what was asked of it.
+// Stand-in for the Everyplay gameplay-recording service: keeps what was asked of it.
 using System;
 using System.Collections.Generic;
 
@@ -20,18 +20,11 @@ public class Everyplay
 	/// <summary>A plain delegate field: the host raises it with the video id when an upload finishes.</summary>
 	public Action<int> UploadDidComplete;
 
-	public bool isRecording;
 	public Dictionary<string, object> metadata;
 	public int lastRecordingPlays;
 
-	public void StartRecording()
-	{
-		isRecording = true;
-	}
-
 	public void StopRecording()
 	{
-		isRecording = false;
 	}
 
 	public void SetMetadata(Dictionary<string, object> _metadata)

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 public class FB
 {
-	public static bool IsLoggedIn { get; private set; }
 	public static List<string> feedPosts = new List<string>();
 	/// <summary>The player's scores, in the order posted.</summary>
 	public static List<int> postedScores = new List<int>();
@@ -13,8 +12,6 @@ public class FB
 	public static void Login(string _appId, Action<bool> _onLogin)
 	{
 		bool success = !string.IsNullOrEmpty(_appId);
-		if (success)
-			IsLoggedIn = true;
 		if (_onLogin != null)
 			_onLogin(success);
 	}
@@ -39,7 +36,6 @@ public class FB
 
 	public static void Reset()
 	{
-		IsLoggedIn = false;
 		feedPosts.Clear();
 		postedScores.Clear();
 	}

@@ -1,5 +1,4 @@
 // Stand-in for the GoKit tween library: Go, which starts tweens and moves every playing tween each frame.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -41,15 +40,7 @@ public static class Go
 			{
 				if (tween.playFrame >= Time.frameCount)
 					continue;
-				try
-				{
-					tween.advance(Time.deltaTime);
-				}
-				catch (Exception e)
-				{
-					Debug.LogError(e.ToString());
-					tween.isDropped = true;
-				}
+				tween.advance(Time.deltaTime);
 				if (tween.isComplete || tween.isDropped)
 					tweens.Remove(tween);
 			}

@@ -3,13 +3,11 @@
 public enum LoopType
 {
 	None,
-	RestartFromBeginning,
 	PingPong
 }
 
 public enum ShakeType
 {
-	Position,
 	Scale
 }
 

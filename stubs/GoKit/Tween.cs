@@ -123,8 +123,7 @@ public class Tween : AbstractTween
 			transform = _target as Transform;
 			if (ReferenceEquals(transform, null))
 				throw new ArgumentException("GoKit: position, scale and shake need a Transform target, not " + _target);
-			bool isPosition = property.kind == TweenPropertyKind.Position || property.kind == TweenPropertyKind.ShakePosition;
-			startVector = isPosition ? transform.position : transform.localScale;
+			startVector = property.kind == TweenPropertyKind.Position ? transform.position : transform.localScale;
 			endVector = property.isRelative ? startVector + property.endVector : property.endVector;
 		}
 
@@ -147,11 +146,7 @@ public class Tween : AbstractTween
 					transform.localScale = _final ? (_t >= 1 ? endVector : startVector) : Vector3.LerpUnclamped(startVector, endVector, _t);
 					break;
 				default:
-					Vector3 shaken = _final ? startVector : startVector + Shake(property.endVector * (1 - _t));
-					if (property.kind == TweenPropertyKind.ShakePosition)
-						transform.position = shaken;
-					else
-						transform.localScale = shaken;
+					transform.localScale = _final ? startVector : startVector + Shake(property.endVector * (1 - _t));
 					break;
 			}
 		}

@@ -13,7 +13,6 @@ public class TweenConfig
 
 	internal readonly List<TweenProperty> properties = new List<TweenProperty>();
 	internal int iterations = 1;
-	internal UpdateType updateType = UpdateType.Update;
 	internal Action<AbstractTween> onCompleteHandler;
 
 	/// <summary>A float property or field of the target, found by reflection.</summary>
@@ -38,13 +37,12 @@ public class TweenConfig
 	}
 
 	/// <summary>
-	/// Shakes the position or localScale around its value at the tween's start by up to
-	/// magnitude * (1 - t), and puts the start value back at the end.
+	/// Shakes the localScale around its value at the tween's start by up to magnitude * (1 - t),
+	/// and puts the start value back at the end.
 	/// </summary>
 	public TweenConfig shake(Vector3 _magnitude, ShakeType _type)
 	{
-		TweenPropertyKind kind = _type == ShakeType.Position ? TweenPropertyKind.ShakePosition : TweenPropertyKind.ShakeScale;
-		properties.Add(new TweenProperty(kind, null, 0, _magnitude, false));
+		properties.Add(new TweenProperty(TweenPropertyKind.ShakeScale, null, 0, _magnitude, false));
 		return this;
 	}
 
@@ -56,7 +54,6 @@ public class TweenConfig
 
 	public TweenConfig setUpdateType(UpdateType _updateType)
 	{
-		updateType = _updateType;
 		return this;
 	}
 
@@ -72,7 +69,6 @@ internal enum TweenPropertyKind
 	Float,
 	Position,
 	Scale,
-	ShakePosition,
 	ShakeScale
 }
 

@@ -14,9 +14,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-
-		public static Sprite Create(Texture2D _texture, Rect _rect, Vector2 _pivot) { return new Sprite { texture = _texture }; }
+		public static Sprite Create(Texture2D _texture, Rect _rect, Vector2 _pivot) { return new Sprite(); }
 	}
 
 	public class AssetBundle : Object { }
@@ -29,7 +27,6 @@ namespace UnityEngine
 		/// <summary>Not part of Unity: what was played, for the host to read.</summary>
 		public readonly List<AudioClip> clipsPlayed = new List<AudioClip>();
 
-		public void PlayOneShot(AudioClip _clip) { PlayOneShot(_clip, 1); }
 		public void PlayOneShot(AudioClip _clip, float _volumeScale) { clipsPlayed.Add(_clip); }
 	}
 
@@ -53,7 +50,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public float length;
 		public float speed = 1;
 	}
@@ -79,7 +75,7 @@ namespace UnityEngine
 
 		public void AddClip(AnimationClip _clip, string _newName)
 		{
-			states[_newName] = new AnimationState { name = _newName, length = _clip.length };
+			states[_newName] = new AnimationState { length = _clip.length };
 		}
 
 		public bool Play(string _name)

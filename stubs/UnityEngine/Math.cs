@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 
-		public Vector3(float _x, float _y) : this(_x, _y, 0) { }
 		public Vector3(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
@@ -74,7 +73,6 @@ namespace UnityEngine
 	{
 		public static float Clamp(float _value, float _min, float _max) { return _value < _min ? _min : _value > _max ? _max : _value; }
 		public static float Clamp01(float _value) { return Clamp(_value, 0, 1); }
-		public static float Min(float _a, float _b) { return _a < _b ? _a : _b; }
 	}
 
 	public static class Random

@@ -42,8 +42,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static T Instantiate<T>(T _original) where T : Object { return (T)Instantiate((Object)_original); }
-
 		public static Object Instantiate(Object _original, Vector3 _position, Quaternion _rotation)
 		{
 			Object copy = Instantiate(_original);
@@ -84,8 +82,6 @@ namespace UnityEngine
 		{
 			get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string _name)
 		{
@@ -219,9 +215,6 @@ namespace UnityEngine
 				gameObject.RefreshTree();
 			}
 		}
-
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int _index) { return children[_index]; }
 	}
 
 	public class Behaviour : Component
