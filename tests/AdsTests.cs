@@ -19,6 +19,8 @@ public class AdsTests
 	{
 		Application.platform = RuntimePlatform.Android;
 		GameOverScene.Build();
+		Assert.True(GAdsLibManager.Instance);
+		Assert.Same(GAdsLibManager.Instance, GAdsLibManager.Instance);
 		Assert.Equal(new[] { 48, 80, 3, 5, 17 }, ConfigureCacheAndShow());
 		Assert.True(AdsLibBinding.configLoaded);
 		Assert.Equal("{\"ads\":1}", AdsLibBinding.adsJson);

@@ -67,5 +67,8 @@ public class AnalyticsTests
 		Application.platform = RuntimePlatform.Android;
 		scene.analytics.StartSession();
 		Assert.Equal(0, FuseAPI.sessionsStarted);
+
+		Play.Scene(null, null, RuntimePlatform.IPhonePlayer);
+		Assert.Equal("runbot-fuse-ios", FuseAPI.sessionKey);
 	}
 }

@@ -71,6 +71,18 @@ public class BoxRewardTests
 		}
 		Assert.True(drawn.Count > 1);
 		Assert.Subset(new HashSet<RewardType> { RewardType.NONE, RewardType.SKIN, RewardType.MATERIAL, RewardType.SPECIAL_SKIN }, drawn);
+		Assert.Same(scene.box.rewardGift, scene.box.GetcurrentReward());
+		Assert.Equal(0, scene.blackboard.saveData.specialSkinsGetInBoxReward);
+
+		while (Open(scene) != RewardType.SPECIAL_SKIN)
+			Play.Tap(scene.levelUp.closeButton);
+		scene.box.GiveReward();
+		Play.Tap(scene.levelUp.closeButton);
+		Assert.Equal(1, scene.blackboard.saveData.specialSkinsGetInBoxReward);
+		scene.blackboard.saveData.playerExperience = 3200;
+		Open(scene);
+		Play.Tap(scene.levelUp.closeButton);
+		Assert.Equal(0, scene.blackboard.saveData.specialSkinsGetInBoxReward);
 	}
 
 	[Fact]
@@ -117,6 +129,7 @@ public class BoxRewardTests
 		Play.Tap(scene.levelUp.closeButton);
 
 		save.playerExperience = 700;
+		scene.box.deterministicRewards[4].powReward.Clear();
 		Assert.Equal(RewardType.ARMOR, Open(scene));
 		scene.box.GiveReward();
 		Play.Tap(scene.levelUp.closeButton);

@@ -108,6 +108,8 @@ public class ResultsTests
 		Assert.True(scene.gameMode.gameDataUpdated);
 		Assert.Equal(1234.5f, scene.blackboard.saveData.bestRecord);
 		Assert.Empty(PlayToEnd(scene));
+		Play.Seconds(5);
+		Assert.False(scene.results.experienceBar.gameObject.activeSelf);
 	}
 
 	[Fact]

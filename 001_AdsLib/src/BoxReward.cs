@@ -207,10 +207,10 @@ public class BoxReward : MonoBehaviour
 
     public RewardData GetcurrentReward()
     {
-        // The list is indexed by rounded rank with no bounds check; a rank beyond the list throws.
+        // Past the designed levels the current reward is the one SetReward drew.
         int playerLevel = _playerExperience.GetRankNumberRounded(Blackboard.Instance.saveData.playerExperience);
 
-        return deterministicRewards[playerLevel];
+        return playerLevel < deterministicRewards.Count ? deterministicRewards[playerLevel] : rewardGift;
     }
 
     public void GiveReward()
@@ -236,6 +236,7 @@ public class BoxReward : MonoBehaviour
                     break;
                 case RewardType.SPECIAL_SKIN:
                     GetSkinsReward(_specialSkinsRewards);
+                    _numberOfSpecialskinGetInRange++;
                     break;
                 case RewardType.MONEY:
                     GetMoneyReward();
@@ -455,9 +456,6 @@ public class BoxReward : MonoBehaviour
                 if(_specialSkinsRewards.Count > 0 && _playerLevel >= _specialSkinsStartLevel && IsAbleToGetMoreSpecialSkins())
                 {
                     rewardChance.Add(RewardType.SPECIAL_SKIN);
-                    // The counter goes up when special skins become eligible, even if the draw
-                    // then picks another type.
-                    _numberOfSpecialskinGetInRange++;
                 }
             }
 
@@ -577,11 +575,12 @@ public class BoxReward : MonoBehaviour
 
     private bool IsAbleToGetMoreSkins()
     {                
-        // The skin counter resets at each range boundary. This is a side effect of a query, and it
+        // The skin counters reset at each range boundary. This is a side effect of a query, and it
         // must run before the limit check.
         if((_playerLevel + 1) % _limitLevelForRandom == 0)
         {
             _numberOfSkinGetInRange = 0;
+            _numberOfSpecialskinGetInRange = 0;
         }
 
         return !(_numberOfSkinGetInRange >= _skinsCanBeUnlockedPerRange);
@@ -711,13 +710,12 @@ public class BoxReward : MonoBehaviour
             return;
         }
 
-        // Walking stops at the first level with no power-ups. Later levels in the range keep their
-        // old values.
+        // A level with no power-ups is skipped; the walk goes on to the later levels in the range.
         for (int i = Blackboard.Instance.saveData.initLevelPowReward; i < Blackboard.Instance.saveData.initLevelPowReward + rewardBoxConfig.levelsRangeForArmorReward && i < deterministicRewards.Count; i++)
         {
             if (deterministicRewards[i].powReward.Count <= 0)
             {
-                break;
+                continue;
             }
 
             for (int j = 0; j < deterministicRewards[i].powReward.Count; j++)

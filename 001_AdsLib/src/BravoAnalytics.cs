@@ -24,8 +24,10 @@ public class BravoAnalytics : MonoBehaviour
 	public static BravoAnalytics Instance {
 		get{
 			if (instance == null) { 
-				instance = (Instantiate(Resources.Load("BravoAnalyticsForFuse")) as GameObject).GetComponent<BravoAnalytics> ();
-				UnityEngine.Object.DontDestroyOnLoad (instance.gameObject);
+				GameObject prefab = Resources.Load("BravoAnalyticsForFuse") as GameObject;
+				instance = prefab != null ? (Instantiate(prefab) as GameObject).GetComponent<BravoAnalytics> () : null;
+				if (instance != null)
+					UnityEngine.Object.DontDestroyOnLoad (instance.gameObject);
 			} if (instance == null) {
 				Debug.LogError("You must create a Prefab with BravoAnalyitics script attached in Resources directory");
 			}
@@ -121,6 +123,6 @@ public class BravoAnalytics : MonoBehaviour
 		sesionStarted = true;
 
 		if(usingFuse && !Application.isEditor)
-			FuseAPI.StartSession(fuseAndroidApiKey);
+			FuseAPI.StartSession(Application.platform == RuntimePlatform.IPhonePlayer ? fuseAppleApiKey : fuseAndroidApiKey);
 	}
 }

@@ -62,7 +62,7 @@ public class GAdsLibManager : MonoBehaviour {
         // The instance is created on first access and reused afterwards.
         if(_instance == null)
         {
-            _instance = new GAdsLibManager();
+            _instance = new GameObject("GAdsLibManager").AddComponent<GAdsLibManager>();
         }
 
         return _instance;

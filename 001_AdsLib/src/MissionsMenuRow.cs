@@ -279,6 +279,7 @@ public class MissionsMenuRow : MonoBehaviour
 			getRewardButton.GetComponent<exSpriteBorder>().color = batteriesRewardColor;
 		}
 		
+		getRewardButton.onTouch -= ApplyReward;
 		getRewardButton.onTouch += ApplyReward;
 		
 		

@@ -170,7 +170,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		// After the window closes, a second press exits, because cancelled makes the check return
 		// false.
 		if(!OpenRankWindowBeforeExiting()){
-			StopAllCoroutines();
+			GameMode.Instance.StopAllCoroutines();
 			gameObject.SetActive(false);
 			GameMode.Instance.Retry(true);
 		}
@@ -179,7 +179,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 	void Upgrade(InputManager.TouchCollision _collisionInfo)
 	{
 		if(!OpenRankWindowBeforeExiting()){
-			StopAllCoroutines();
+			GameMode.Instance.StopAllCoroutines();
 			gameObject.SetActive(false);
 			GameMode.Instance.ExitGame("Upgrades", true);
 		}
@@ -188,7 +188,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 	void Quit(InputManager.TouchCollision _collisionInfo)
 	{
 		if(!OpenRankWindowBeforeExiting()){
-			StopAllCoroutines();
+			GameMode.Instance.StopAllCoroutines();
 			gameObject.SetActive(false);
 			GameMode.Instance.ExitGame("MainMenu", true);
 		}

@@ -13,7 +13,8 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		// As in Unity, a destroyed object compares equal to null and tests false.
+		// As in Unity, a destroyed object, or a component made with new on no GameObject, compares
+		// equal to null and tests false.
 		public static implicit operator bool(Object _object) { return !IsNull(_object); }
 		public static bool operator ==(Object _a, Object _b)
 		{
@@ -23,7 +24,7 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object _a, Object _b) { return !(_a == _b); }
 
-		internal static bool IsNull(Object _object) { return ReferenceEquals(_object, null) || _object.destroyed; }
+		internal static bool IsNull(Object _object) { return ReferenceEquals(_object, null) || _object.destroyed || (_object is Component && ReferenceEquals(((Component)_object).gameObject, null)); }
 
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
