@@ -27,11 +27,6 @@ public class Blackboard : MonoBehaviour
 
 	public bool adsEnabled { get { return saveData.adsEnabled; } }
 
-	public static Blackboard GetInstance()
-	{
-		return instance;
-	}
-
 	private static string SavePath
 	{
 		get { return Path.Combine(Application.persistentDataPath, "RunbotSaveGame.json"); }

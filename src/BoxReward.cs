@@ -73,7 +73,6 @@ public class RewardData
 /// </summary>
 public class BoxReward : MonoBehaviour
 {
-    private static BoxReward _instance;
     public static BoxReward instance { get; private set; }
     public List<PowerUpData> limitPowValue = new List<PowerUpData>();
     public List<RewardData> deterministicRewards = new List<RewardData>();
@@ -604,7 +603,7 @@ public class BoxReward : MonoBehaviour
             {
                 // With no element in armor mode, the current armor is reloaded. This assumes
                 // CurrentArmor is not null.
-                SkinsManager.Instance.LoadArmor2(SkinsManager.Instance.CurrentArmor.name);
+                SkinsManager.Instance.LoadArmor(SkinsManager.Instance.CurrentArmor.name);
             }
         }
         else if (_element.type == SkinsManager.ElementType.ARMOR)

@@ -76,7 +76,7 @@ public class MissionsMenuRow : MonoBehaviour
 		{
 			currentMission.MissionUnlockedEvent -= MissionUnlocked;
 		}
-		if(Blackboard.GetInstance() != null)
+		if(Blackboard.Instance != null)
 		{
 			Blackboard.Instance.saveData.onBatteryBankChangedEvent -= BatteriesChanged;
 			Blackboard.Instance.saveData.onCoinsBankChangedEvent -= BravoCoinsChanged;

@@ -138,11 +138,6 @@ public class SkinsManager : MonoBehaviour
 		CurrentArmor.transform.parent = robotTransform;
 	}
 
-	public void LoadArmor2(string _name)
-	{
-		LoadArmor(_name);
-	}
-
 	public void RemoveArmor()
 	{
 		if (CurrentArmor != null)
