@@ -206,7 +206,7 @@ public class GameOverScene
 		results.energyCellsKey = "ENERGY_CELLS";
 		results.specialCoinsKey = "BRAVO_COINS";
 		results.scoresKey = "SCORES";
-		results.newHighScnresKey = "NEW_HIGHSCORE";
+		results.newHighScoresKey = "NEW_HIGHSCORE";
 		results.countSound = new AudioClip { name = "Count" };
 		results.countSound2 = new AudioClip { name = "Count2" };
 		results.levelUpSound = new AudioClip { name = "LevelUp" };

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Serialization;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -29,7 +30,8 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 	public string energyCellsKey;
 	public string specialCoinsKey;
 	public string scoresKey;
-	public string newHighScnresKey;
+	[FormerlySerializedAs("newHighScnresKey")]
+	public string newHighScoresKey;
 
 	public AudioClip countSound;
 	public AudioClip countSound2;
@@ -623,7 +625,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		// Compared with the stored best before UpdateGameDataOnlyOnce is called below.
 		if(_meters > Blackboard.Instance.saveData.bestRecord)
 		{
-			highScoreTitle.SetKey(newHighScnresKey);
+			highScoreTitle.SetKey(newHighScoresKey);
 			
 			scaleTween = new TweenConfig().scale(scoresBoard.transform.localScale*1.15f, false);
 			scaleTween.loopType = LoopType.PingPong;

@@ -102,3 +102,13 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction { }
 }
+
+namespace UnityEngine.Serialization
+{
+	/// <summary>The name an inspector field was saved under before it was renamed.</summary>
+	[AttributeUsage(AttributeTargets.Field)]
+	public class FormerlySerializedAsAttribute : Attribute
+	{
+		public FormerlySerializedAsAttribute(string _oldName) { }
+	}
+}
