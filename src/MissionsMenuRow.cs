@@ -193,19 +193,19 @@ public class MissionsMenuRow : MonoBehaviour
 
             BravoAnalytics.Instance.LogGAEvent("Mission Reward:Skip:" + false.ToString(), null); 
 
-            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Battery Balance", (float)rsgLocal.batteryCells); 
+            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Battery Balance", rsgLocal.batteryCells); 
 
-            BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Balance", (float)rsgLocal.bravoCoins); 
+            BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Balance", rsgLocal.bravoCoins); 
 
-            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Batteries Spent", (float)rsgLocal.batteriesSpent); 
+            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Batteries Spent", rsgLocal.batteriesSpent); 
 
-            BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Spent", (float)rsgLocal.bravoCoinsSpent);
+            BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Spent", rsgLocal.bravoCoinsSpent);
             
-            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Purchases Made", (float)rsgLocal.numberOfPurchases);
+            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Purchases Made", rsgLocal.numberOfPurchases);
 
-            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Rank", (float)Blackboard.Instance.GetPlayerRank());
+            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Rank", Blackboard.Instance.GetPlayerRank());
 
-            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Mission Level", (float)(currentMission.GetCurrentDifficulty() - 1)); 
+            BravoAnalytics.Instance.LogGAEvent("Mission Reward:Mission Level", currentMission.GetCurrentDifficulty() - 1); 
 
             GetNewMission();            
         }
@@ -213,28 +213,28 @@ public class MissionsMenuRow : MonoBehaviour
 
 	private void Skip(InputManager.TouchCollision _collisionInfo)
 	{
-		if (Blackboard.Instance.saveData.bravoCoins >= (int)(currentMission.GetSkipCost()))
+		if (Blackboard.Instance.saveData.bravoCoins >= currentMission.GetSkipCost())
 		{
-			Blackboard.Instance.saveData.SetBankData(RunbotSaveGame.COIN_TYPES.Hard, -(int)(currentMission.GetSkipCost()));
+			Blackboard.Instance.saveData.SetBankData(RunbotSaveGame.COIN_TYPES.Hard, -currentMission.GetSkipCost());
 			//Analytics
 			RunbotSaveGame rsgLocal = Blackboard.Instance.saveData;
 			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Id:" + currentMission.missionUniqueId, null);
 			
 			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Skip:" + true.ToString(), null);
 			
-			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Battery Balance", (float)rsgLocal.batteryCells);
+			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Battery Balance", rsgLocal.batteryCells);
 			
-			BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Balance", (float)rsgLocal.bravoCoins);     
+			BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Balance", rsgLocal.bravoCoins);     
 			
-			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Batteries Spent", (float)rsgLocal.batteriesSpent);
+			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Batteries Spent", rsgLocal.batteriesSpent);
 			
-			BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Spent", (float)rsgLocal.bravoCoinsSpent);
+			BravoAnalytics.Instance.LogGAEvent("Mission Reward:BravoCoins Spent", rsgLocal.bravoCoinsSpent);
 			
-			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Purchases Made", (float)rsgLocal.numberOfPurchases);
+			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Purchases Made", rsgLocal.numberOfPurchases);
 			
-			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Rank", (float)Blackboard.Instance.GetPlayerRank());
+			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Rank", Blackboard.Instance.GetPlayerRank());
 			
-			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Mission Level", (float)(currentMission.GetCurrentDifficulty() - 1));
+			BravoAnalytics.Instance.LogGAEvent("Mission Reward:Mission Level", currentMission.GetCurrentDifficulty() - 1);
 
             GetNewMission();            
 		}

@@ -421,7 +421,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		float intervals = 0.05f;
 		// Amount added per 0.05 s tick so the count lasts about time seconds. Example: 300 cells
 		// over 1.5 s gives 10 per tick and 30 ticks.
-		float step = ((float)energyCells * intervals) / time;
+		float step = (energyCells * intervals) / time;
 		
 		if(energyCells > 0)
 			yield return new WaitForSeconds(0.5f);
@@ -476,7 +476,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		time = 0.5f;
 		intervals = 0.05f;
 		// The coin count lasts 0.5 s: 40 coins gives 4 per tick.
-		step = ((float)specialCoins * intervals) / time;
+		step = (specialCoins * intervals) / time;
 		
 		ApplyColorTotext(highScoreValue, bravoCoinsColor);
 		
@@ -488,7 +488,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 			if(step < 1)
 				step = 1;
 			if(auxCounter + (int)step > specialCoins)
-				step = ((float)specialCoins - (float)auxCounter);
+				step = (specialCoins - auxCounter);
 
 			if(Input.GetMouseButton(0)){
 				currentSpecialCoins += specialCoins - auxCounter;
@@ -535,7 +535,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		playerRank.SetText(currentLevel);
 		highScoreTitle.SetKey(scoresKey);
 		
-		highScoreValue.SetText(0.ToString());
+		highScoreValue.SetText(0);
 		
 		ApplyColorTotext(highScoreValue, metersColor);
 		
@@ -544,7 +544,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		intervals = 0.05f;
 		// Example: 1000 m over 2.5 s gives 20 m per tick. Unlike the coin counts, this step is not
 		// cut to an int.
-		step = ((float)meters * intervals) / time;
+		step = (meters * intervals) / time;
 		
 		yield return new WaitForSeconds(0.5f);
 		
