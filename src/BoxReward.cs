@@ -273,7 +273,6 @@ public class BoxReward : MonoBehaviour
             moneyReward.moneyQuantity = moneyReward.AdaptMoneyRewardForLevel(_playerLevel + 1);
             Blackboard.Instance.saveData.SetBankData(RunbotSaveGame.COIN_TYPES.Soft, moneyReward.moneyQuantity);
             Debug.LogWarning("Recompensa!!!!!!!!!!!!!!!!!: " + moneyReward.moneyQuantity);
-            var pivot = new Vector2(0.5f, 0.5f);
         }
         else
         {
@@ -290,8 +289,6 @@ public class BoxReward : MonoBehaviour
                     elementToUnlock = null;
                 }else
                 {
-                    string itemName = elementToUnlock.name;
-
                     Blackboard.Instance.saveData.SetBankData(RunbotSaveGame.COIN_TYPES.Soft, salePrice);
                     Texture2D rewardThumbnail = SkinsManager.Instance.LoadThumbnail(elementToUnlock.name);
                     Rect r = new Rect(0f, 0f, rewardThumbnail.width, rewardThumbnail.height);
@@ -360,7 +357,6 @@ public class BoxReward : MonoBehaviour
     public void PreloadMaterialsHandler(SkinsManager.ElementDefinition _element)
     {
         bool bodyMode = SkinsManager.Instance.CurrentArmor ? false : true;
-        bool _inuse = _element != null ? SkinsManager.Instance.IsItemInUse(_element.name, bodyMode) : false;
 
         StartCoroutine(PreloadMaterials(_element));
     }

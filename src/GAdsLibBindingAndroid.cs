@@ -11,8 +11,7 @@ public class GAdsLibBindingAndroid: MonoBehaviour {
 	/// </summary>
 	private static AndroidJavaClass GetAdsLibBinding(){
 		
-		AndroidJavaClass AdsLibBinding = new AndroidJavaClass("com.gi.adslibrary.AdsLibBinding");
-		return AdsLibBinding;
+		return new AndroidJavaClass("com.gi.adslibrary.AdsLibBinding");
 	}
 
 	/// <summary>
@@ -20,8 +19,7 @@ public class GAdsLibBindingAndroid: MonoBehaviour {
 	/// </summary>
 	private static AndroidJavaObject GetContext(){ 
 		AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject context = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-		return context;
+		return UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 	}
 
     public class Gravity
@@ -155,8 +153,7 @@ public class GAdsLibBindingAndroid: MonoBehaviour {
 	/// </summary>
 	private static bool _isInterstitialCached(){
 		AndroidJavaClass binding = GetAdsLibBinding();
-		bool isInterstitialCached = binding.CallStatic<bool>("isInterstitialCached");
-		return isInterstitialCached;
+		return binding.CallStatic<bool>("isInterstitialCached");
 	}
 
 	private static void _showCachedInterstitial(string gameObjectName){

@@ -73,10 +73,8 @@ public class RunbotShopInAppItem : MonoBehaviour
     {
         Debug.Log("Item Button Purchased: " + _item.StoreTitle );
 
-        BravoShopItemButton btn=GetComponent<BravoShopItemButton>();
-
         // Every button hears every purchase, so only the one whose item name matches reacts.
-        if (btn.shopitemTarget.inGameItemName == _item.inGameItemName)
+        if (shopItemButton.shopitemTarget.inGameItemName == _item.inGameItemName)
         {
 
 

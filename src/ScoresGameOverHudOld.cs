@@ -336,11 +336,8 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 	IEnumerator OpenAnimation(int _energyCells, int _specialCoins, float _meters)
 	{
 		//Animacion abertura scores
-		int energyCells = _energyCells;
-		int specialCoins = _specialCoins;
 		int currentCredits = GameMode.Instance.GetPowerItems (GameMode.COIN_TYPE.Old);
 		int currentSpecialCoins = GameMode.Instance.GetBravoCoins(GameMode.COIN_TYPE.Old);
-		float meters = _meters;
 
 
 		float accumulatedExperience = GameMode.Instance.GetOldExperience();
@@ -413,7 +410,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		scaleTween.setIterations(2);
 		Go.to(highScoreValue.transform, 0.15f, scaleTween);
 		
-		if(energyCells > 0)
+		if(_energyCells > 0)
 			SoundManager.Instance.Play2DSound (appearSound, 1, 0.15f, 1);
 		
 		int auxCounter = 0;
@@ -421,24 +418,24 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		float intervals = 0.05f;
 		// Amount added per 0.05 s tick so the count lasts about time seconds. Example: 300 cells
 		// over 1.5 s gives 10 per tick and 30 ticks.
-		float step = (energyCells * intervals) / time;
+		float step = (_energyCells * intervals) / time;
 		
-		if(energyCells > 0)
+		if(_energyCells > 0)
 			yield return new WaitForSeconds(0.5f);
 		
-		while(auxCounter < energyCells)
+		while(auxCounter < _energyCells)
 		{
 			// At least 1 per tick, so small totals count one by one and can run longer than time.
 			if(step < 1)
 				step = 1;
 			// Trims the last step so the total is never passed.
-			if(auxCounter + (int)step > energyCells)
-				step = (energyCells - auxCounter);
+			if(auxCounter + (int)step > _energyCells)
+				step = (_energyCells - auxCounter);
 
 			// Holding a touch finishes the count in this tick and logs the skip.
 			if(Input.GetMouseButton(0)){
-				currentCredits += energyCells - auxCounter;
-				auxCounter = energyCells;
+				currentCredits += _energyCells - auxCounter;
+				auxCounter = _energyCells;
 				BravoAnalytics.Instance.LogEvent("Battery Cells Count Cancelled", false);
 			}else{
 				auxCounter += (int)step;
@@ -469,30 +466,30 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		scaleTween.setIterations(2);
 		Go.to(highScoreValue.transform, 0.15f, scaleTween);
 		
-		if(specialCoins > 0)
+		if(_specialCoins > 0)
 			SoundManager.Instance.Play2DSound (appearSound, 1, 0.15f, 1);
 		
 		auxCounter = 0;
 		time = 0.5f;
 		intervals = 0.05f;
 		// The coin count lasts 0.5 s: 40 coins gives 4 per tick.
-		step = (specialCoins * intervals) / time;
+		step = (_specialCoins * intervals) / time;
 		
 		ApplyColorTotext(highScoreValue, bravoCoinsColor);
 		
-		if(specialCoins > 0)
+		if(_specialCoins > 0)
 			yield return new WaitForSeconds(0.5f);
 		
-		while(auxCounter < specialCoins)
+		while(auxCounter < _specialCoins)
 		{
 			if(step < 1)
 				step = 1;
-			if(auxCounter + (int)step > specialCoins)
-				step = (specialCoins - auxCounter);
+			if(auxCounter + (int)step > _specialCoins)
+				step = (_specialCoins - auxCounter);
 
 			if(Input.GetMouseButton(0)){
-				currentSpecialCoins += specialCoins - auxCounter;
-				auxCounter = specialCoins;
+				currentSpecialCoins += _specialCoins - auxCounter;
+				auxCounter = _specialCoins;
 				BravoAnalytics.Instance.LogEvent("Bravo Coins Count Cancelled", false);
 			}else{
 				auxCounter += (int)step;
@@ -544,18 +541,18 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 		intervals = 0.05f;
 		// Example: 1000 m over 2.5 s gives 20 m per tick. Unlike the coin counts, this step is not
 		// cut to an int.
-		step = (meters * intervals) / time;
+		step = (_meters * intervals) / time;
 		
 		yield return new WaitForSeconds(0.5f);
 		
-		while(metersCounter < meters)
+		while(metersCounter < _meters)
 		{
 			if(step < 1)
 				step = 1f;
-			if(metersCounter + step > meters)
-				step = (meters - metersCounter);
+			if(metersCounter + step > _meters)
+				step = (_meters - metersCounter);
 			if(Input.GetMouseButton(0) || cancelled){
-				step = meters - metersCounter;
+				step = _meters - metersCounter;
 				BravoAnalytics.Instance.LogEvent("Scores Count Cancelled", false);
 			}
 
