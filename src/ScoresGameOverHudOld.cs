@@ -264,11 +264,11 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 	string ParseFloat(float _float)
 	{
 		string result = _float.ToString();
-		int temp =  result.IndexOf('.');
+		int dotIndex =  result.IndexOf('.');
 		
-		if(temp != -1)
+		if(dotIndex != -1)
 		{
-			result = result.Substring (0, temp+2);
+			result = result.Substring (0, dotIndex+2);
 		}
 		return result;
 	}
