@@ -213,7 +213,7 @@ public class GameOverScene
 		results.highScoreSound = new AudioClip { name = "HighScore" };
 		results.appearSound = new AudioClip { name = "Appear" };
 		results.energyCellsColors = new Color(1, 0.8f, 0, 1);
-		results.metersColor = new Color(1, 1, 1, 1);
+		results.metersColor = Color.white;
 		results.bravoCoinsColor = new Color(0.2f, 0.6f, 1, 1);
 		results.highscoresColor = new Color(1, 0.2f, 0.4f, 1);
 

@@ -76,7 +76,7 @@ public class ScoresGameOverHudOld : MonoBehaviour {
 	/// absolute scales, not relative ones.
 	/// </summary>
 	private TweenConfig scaleHorizontally = new TweenConfig().scale(new Vector3(1, 0.1f, 1), false);
-	private TweenConfig scaleVertically = new TweenConfig().scale(new Vector3(1, 1, 1), false);
+	private TweenConfig scaleVertically = new TweenConfig().scale(Vector3.one, false);
 
 
 	void Awake()
